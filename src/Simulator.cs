@@ -673,7 +673,7 @@ public class Simulator : MonoBehaviour
 						bool flag12 = !Achievement.UNL_MR_ACCURACY_2 && Simulator.SCORE_BONUS >= 20;
 						if (flag12)
 						{
-							PlayerPrefs.SetInt("MR_ACCURACY_2", 1);
+							PlayerPrefs.SetInt("UNL_MR_ACCURACY_2", 1);
 							flag = true;
 							Achievement.UNL_MR_ACCURACY_2 = true;
 						}
