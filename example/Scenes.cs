@@ -62,7 +62,7 @@ public static class Scenes
 		simulator.levelInfo = Text("levelInfo", 320, 192);
 
 		GameObject explosion = Effect("explosion", 1, 1), splash = Effect("splash", 1, 0.5f), smoke = Effect("smoke", 0.6f, 3);
-		GameObject nuclearExplosion = Body(Effect("nuclear_explosion", 6, 2), 6, 6, true);
+		GameObject nuclearExplosion = Body(Effect("nuclear_explosion", 6, 2), 6, 6, false);
 		nuclearExplosion.tag = "exp_mine_nuclear";
 		nuclearExplosion.AddComponent<MineNuclearExplosion>();
 		nuclearExplosion.AddComponent<ShockWave>();

@@ -164,18 +164,21 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void AWonBossLevelAsksToSaveThenGoesOnAfterAnInterstitial()
+	public void AWonBossLevelAsksToSaveAndEitherWayGoesOnAfterAnInterstitial()
 	{
-		Level(5);
-		Run("wait 1.5\nclick 675 88\nwait 3.2");
-		foreach (Submarine submarine in Find<Submarine>()) Sink(submarine);
-		Run("wait 3");
-		Assert.True(Shows("label \"¿Save progress?\""));
-		Run("click 300 300");
-		Assert.Contains("interstitial ad requested", Output);
-		Assert.Equal(6, PlayerPrefs.GetInt("savedLevel"));
-		Run("wait 11");
-		Assert.Equal(6, GameManager.currentLevel);
+		foreach (var (answer, savedLevel) in new[] { ("click 500 300", 0), ("click 300 300", 6) })
+		{
+			Level(5);
+			Run("wait 1.5\nclick 675 88\nwait 3.2");
+			foreach (Submarine submarine in Find<Submarine>()) Sink(submarine);
+			Run("wait 3");
+			Assert.True(Shows("label \"¿Save progress?\""));
+			Run(answer);
+			Assert.Contains("interstitial ad requested", Output);
+			Assert.Equal(savedLevel, PlayerPrefs.GetInt("savedLevel"));
+			Run("wait 11");
+			Assert.Equal(6, GameManager.currentLevel);
+		}
 	}
 
 	[Fact]

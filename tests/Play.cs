@@ -41,10 +41,12 @@ public abstract class Play : IDisposable
 
 	protected void Menu() { Host.Start(); }
 
-	protected Simulator Level(int level)
+	// Loads the levels scene at a level; without waves, only spawned submarines come.
+	protected Simulator Level(int level, bool waves = true)
 	{
 		GameManager.currentLevel = level;
 		Engine.LoadScene(Scenes.LEVELS);
+		if (!waves) Simulator.SUBMARINES_GENERATED = Simulator.SUBMARINES_LEVEL_LIMIT;
 		return Find<Simulator>().Single();
 	}
 

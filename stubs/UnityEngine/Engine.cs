@@ -62,6 +62,7 @@ namespace UnityEngine
 			string lastScreen = string.Join(", ", draws.Where(d => d.StartsWith("label")).Select(d => d.Split('"')[1]));
 			foreach (var o in objects) o.destroyed = true;
 			objects.Clear();
+			draws.Clear();
 			invokes.Clear();
 			touching.Clear();
 			destroying.Clear();
