@@ -44,6 +44,7 @@ namespace UnityEngine
 		internal static HashSet<GameObject> destroying = new HashSet<GameObject>();
 		internal static int requestedScene = -1;
 		private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		private static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
 		public static void Print(string line) { Console.WriteLine(line); }
 
@@ -162,8 +163,12 @@ namespace UnityEngine
 		// Calls the message on the component's class when it has one, public or not.
 		private static void Send(Component target, string message, params object[] args)
 		{
-			MethodInfo method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-				null, args.Select(a => a.GetType()).ToArray(), null);
+			var key = (target.GetType(), message, args.Length);
+			if (!methods.TryGetValue(key, out MethodInfo method))
+			{
+				methods[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+					null, args.Select(a => a.GetType()).ToArray(), null);
+			}
 			if (method == null) return;
 			try { method.Invoke(target, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
