@@ -14,6 +14,7 @@ public static class Host
 	{
 		Engine.sceneBuilder = Scenes.Build;
 		Engine.LoadScene(Scenes.MENU);
+		Engine.Frame();
 	}
 
 	public static void Run(string command)
@@ -82,7 +83,8 @@ public static class Host
 		Input.mouseButton = false;
 	}
 
-	// What the last frame drew: GUI draws, showing canvas texts, and the objects in view.
+	// What the last frame drew: GUI draws, showing canvas texts, and the objects in view with their
+	// texture and TextMesh text.
 	public static List<string> Screen()
 	{
 		var lines = new List<string>(Engine.draws);
@@ -90,9 +92,12 @@ public static class Host
 		{
 			var text = o.GetComponent<Text>();
 			var renderer = o.GetComponent<Renderer>();
+			var mesh = o.GetComponent<TextMesh>();
 			if (text != null) lines.Add("text \"" + text.text + "\"");
 			if (renderer != null && Engine.InView(renderer.bounds))
-				lines.Add("object " + o.name + " [" + o.tag + "] at " + o.transform.position);
+				lines.Add("object " + o.name + " [" + o.tag + "] at " + o.transform.position
+					+ (renderer.material.mainTexture != null ? " texture \"" + renderer.material.mainTexture.name + "\"" : "")
+					+ (mesh != null ? " text \"" + mesh.text + "\"" : ""));
 		}
 		return lines;
 	}

@@ -33,6 +33,7 @@ public static class Scenes
 	{
 		var menu = New("menu").AddComponent<MainMenu>();
 		menu.fade = New("fade").AddComponent<GUITextureControl>();
+		menu.fade.texture = Placeholder("black", 8, 8);
 		menu.loading = Text("loading", 20, 420);
 		menu.levelInfo = Text("levelInfo", 0, 0);
 		var location = menu.levelInfo.gameObject.AddComponent<InitAndFinalLocation>();
@@ -58,6 +59,7 @@ public static class Scenes
 
 		var simulator = New("simulator").AddComponent<Simulator>();
 		simulator.fade = New("fade").AddComponent<GUITextureControl>();
+		simulator.fade.texture = Placeholder("black", 8, 8);
 		simulator.loading = Text("loading", 20, 420);
 		simulator.levelInfo = Text("levelInfo", 320, 192);
 

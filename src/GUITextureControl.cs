@@ -1,8 +1,10 @@
 using UnityEngine;
 
-// The full-screen fade: black when its alpha is 1, clear at 0, a step a call.
+// The full-screen fade: black when its alpha is 1, clear at 0, a step a call; drawn while its
+// object is active, as a GUITexture is.
 public class GUITextureControl : MonoBehaviour
 {
+  public Texture texture;
   public float alpha = 1f;
   public float step = 0.02f;
 
@@ -29,5 +31,14 @@ public class GUITextureControl : MonoBehaviour
   public bool IsFadeOnCompleted()
   {
     return (double) this.alpha >= 1.0;
+  }
+
+  public void OnGUI()
+  {
+    if ((double) this.alpha <= 0.0)
+      return;
+    GUI.color = new Color(1f, 1f, 1f, this.alpha);
+    GUI.DrawTexture(new Rect(0.0f, 0.0f, (float) Screen.width, (float) Screen.height), this.texture);
+    GUI.color = Color.white;
   }
 }

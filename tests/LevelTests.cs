@@ -9,8 +9,11 @@ public class LevelTests : Play
 	public void OpeningFadesInToPlayAndABossLevelShowsItsCaptainBeforeTheBossComes()
 	{
 		Level(1);
-		Run("wait 1.1");
+		Run("wait 0.5");
+		Assert.True(Shows("texture \"black\" (0, 0, 800, 480) alpha 0.50"));
+		Run("wait 0.6");
 		Assert.Equal(Simulator.STATE_PLAYING, Simulator.state);
+		Assert.False(Shows("\"black\""));
 
 		Level(5);
 		Assert.Contains("music: music-main-menu (loop)", Output);
@@ -156,8 +159,11 @@ public class LevelTests : Play
 		Assert.True(Shows("label \"(score x 2)\""));
 		Assert.Equal(2 * Simulator.SCORE_SUBMARINE * Simulator.SCORE_BONUS, GameManager.currentScore);
 		Assert.Contains("music: music-level-completed\n", Output);
-		Run("wait 9");
-		Assert.True(Shows("label \"LEVEL 2\""));
+		Run("wait 8");
+		Assert.True(Shows("texture \"black\" (0, 0, 800, 480) alpha 0.44"));
+		Assert.False(Shows("LEVEL 2"));
+		Run("wait 1");
+		Assert.Equal(new[] { "texture \"black\" (0, 0, 800, 480)", "label \"loading...\" (20, 420, 800, 48)", "label \"LEVEL 2\" (320, 192, 800, 48)" }, Host.Screen().Take(3));
 		Run("wait 1.5");
 		Assert.Contains("scene 1 loaded", Output);
 		Assert.Equal(2, GameManager.currentLevel);

@@ -8,9 +8,12 @@ public class MenuTests : Play
 	public void OpeningFadesInPlaysMusicAndShowsOptionsAndBannerInTime()
 	{
 		Menu();
-		Run("wait 1.9");
+		Run("wait 0.5");
+		Assert.True(Shows("texture \"black\" (0, 0, 800, 480) alpha 0.48"));
+		Run("wait 1.4");
 		Assert.Contains("music: music-main-menu (loop)", Output);
 		Assert.True(Find<MainMenu>()[0].fade.IsFadeOffCompleted());
+		Assert.False(Shows("\"black\""));
 		Assert.False(Shows("START"));
 		Run("wait 1.1");
 		Assert.True(Shows("text \"START\""));

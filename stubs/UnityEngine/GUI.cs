@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's immediate-mode GUI (UnityEngine.GUI, GUILayout, GUIStyle, GUISkin,
 // GUIContent) and its UI text (UnityEngine.UI.Text): each draw is recorded in Engine.draws for the
-// host to print, in screen pixels; a button is pressed when this frame's click lies inside it.
+// host to print, in screen pixels, with GUI.color's alpha when it is below 1; a button is pressed
+// when this frame's click lies inside it.
 using System.Linq;
 
 namespace UnityEngine
@@ -36,6 +37,7 @@ namespace UnityEngine
 
 		public static GUISkin skin = new GUISkin();
 		public static bool changed;
+		public static Color color = Color.white;
 
 		// Where the window being drawn begins: rects inside it are relative to it.
 		private static Vector2 origin;
@@ -44,7 +46,8 @@ namespace UnityEngine
 
 		internal static void Record(string kind, string text, Rect position)
 		{
-			Engine.draws.Add(kind + " \"" + (text ?? "").Replace('\n', ' ') + "\" " + Place(position));
+			Engine.draws.Add(kind + " \"" + (text ?? "").Replace('\n', ' ') + "\" " + Place(position)
+				+ (color.a < 1 ? " alpha " + color.a.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : ""));
 		}
 
 		public static void Label(Rect position, string text) { Record("label", text, position); }
