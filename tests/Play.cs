@@ -20,6 +20,7 @@ public abstract class Play : IDisposable
 		Console.SetOut(output);
 		UnityEngine.Random.InitState(7);
 		Time.timeScale = 1;
+		Time.time = 0;
 		Input.keys.Clear();
 		Input.acceleration = Vector3.zero;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
