@@ -82,7 +82,8 @@ public class GraphicsInterface : MonoBehaviour
     }
     public virtual void TimeScaleZero()
     {
-        Time.timeScale = (float)0;
+        if (Simulator.state == Simulator.STATE_PAUSED)
+            Time.timeScale = (float)0;
     }
     public virtual void SetLifes(string _lifes)
     {

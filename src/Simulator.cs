@@ -497,6 +497,7 @@ public class Simulator : MonoBehaviour
 
 	public virtual void RequestSaveProgress()
 	{
+		this.requestFinishLevel = true;
 		this.Invoke("SaveProgress", (float)2);
 	}
 
@@ -591,6 +592,10 @@ public class Simulator : MonoBehaviour
 
 	public virtual void NextLevel()
 	{
+		if (this.allowCheckAchievement)
+		{
+			this.CheckAchievement();
+		}
 		GameManager.NextLevel();
 	}
 

@@ -182,7 +182,9 @@ public class LevelTests : Play
 			Run(answer);
 			Assert.Contains("interstitial ad requested", Output);
 			Assert.Equal(savedLevel, PlayerPrefs.GetInt("savedLevel"));
-			Run("wait 11");
+			Run("wait 1.5");
+			Assert.False(Shows("Save progress?"));
+			Run("wait 9.5");
 			Assert.Equal(6, GameManager.currentLevel);
 		}
 	}
@@ -220,6 +222,8 @@ public class LevelTests : Play
 		Assert.True(Shows("label \"Back to menu?\""));
 		Run("click 500 300");
 		Assert.Equal((Simulator.STATE_PLAYING, 1f), (Simulator.state, Time.timeScale));
+		Run("esc\nclick 500 300\nwait 1");
+		Assert.Equal((Simulator.STATE_PLAYING, 1f), (Simulator.state, Time.timeScale));
 		Run("wait 1\nclick 30 440");
 		Assert.Equal(Simulator.STATE_PAUSED, Simulator.state);
 		Run("click 300 300\nwait 1.1");
@@ -249,6 +253,14 @@ public class LevelTests : Play
 		var achievement = nextRun.LoadFromAssemblyPath(typeof(Achievement).Assembly.Location).GetType("Achievement");
 		Assert.True((bool)achievement.GetField("UNL_LIEUTENANT").GetValue(null));
 		nextRun.Unload();
+
+		Achievement.UNL_LIEUTENANT = false;
+		Level(50);
+		Run("wait 1.5\nclick 675 88\nwait 0.5");
+		Simulator.state = Simulator.STATE_NEXT_LEVEL;
+		Run("wait 2.5");
+		Assert.Equal(51, GameManager.currentLevel);
+		Assert.True(Achievement.UNL_LIEUTENANT);
 	}
 
 	[Fact]
