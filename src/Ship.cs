@@ -117,15 +117,13 @@ public class Ship : MonoBehaviour
 		}
 		this.accSpeed = accForceX;
 		base.transform.Translate(new Vector3(accForceX, (float)0, (float)0));
-		bool flag3 = base.transform.position.x >= -this.halfScreenWidth;
-		if (!flag3)
+		if (base.transform.position.x < -this.halfScreenWidth)
 		{
 			Vector3 position = base.transform.position;
 			position.x = -this.halfScreenWidth;
 			base.transform.position = position;
 		}
-		bool flag4 = base.transform.position.x <= this.halfScreenWidth;
-		if (!flag4)
+		if (base.transform.position.x > this.halfScreenWidth)
 		{
 			Vector3 position = base.transform.position;
 			position.x = this.halfScreenWidth;
@@ -137,8 +135,7 @@ public class Ship : MonoBehaviour
 	{
 		if (this.powOnCharge)
 		{
-			bool flag = this.currentTimeCharge++ > this.maxTimeCharge;
-			if (flag)
+			if (this.currentTimeCharge++ > this.maxTimeCharge)
 			{
 				this.currentTimeCharge = 0;
 				this.powOnCharge = false;
@@ -146,8 +143,7 @@ public class Ship : MonoBehaviour
 		}
 		if (this.powOnSpeed)
 		{
-			bool flag2 = this.currentTimeSpeed++ > this.maxTimeSpeed;
-			if (flag2)
+			if (this.currentTimeSpeed++ > this.maxTimeSpeed)
 			{
 				this.currentTimeSpeed = 0;
 				this.powOnSpeed = false;
@@ -158,13 +154,11 @@ public class Ship : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider collision)
 	{
-		bool flag = this.isAlive && collision.gameObject.tag == "pow";
-		if (flag)
+		if (this.isAlive && collision.gameObject.tag == "pow")
 		{
 			PowManager powManager = (PowManager)collision.gameObject.GetComponent("PowManager");
 			EffectManager.PlaySound(SoundsLibrary.POWER_UP);
-			bool flag2 = powManager.powType == PowManager.TYPE_SPEED;
-			if (flag2)
+			if (powManager.powType == PowManager.TYPE_SPEED)
 			{
 				this.powOnSpeed = true;
 				this.currentTimeSpeed = 0;
@@ -172,31 +166,27 @@ public class Ship : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = powManager.powType == PowManager.TYPE_COUNTER;
-				if (flag3)
+				if (powManager.powType == PowManager.TYPE_COUNTER)
 				{
 					this.requestCounterButtonEnabled = false;
 					GameManager.currentCounters += 3;
 				}
 				else
 				{
-					bool flag4 = powManager.powType == PowManager.TYPE_LIFE;
-					if (flag4)
+					if (powManager.powType == PowManager.TYPE_LIFE)
 					{
 						GameManager.currentLifes++;
 					}
 					else
 					{
-						bool flag5 = powManager.powType == PowManager.TYPE_CHARGE;
-						if (flag5)
+						if (powManager.powType == PowManager.TYPE_CHARGE)
 						{
 							this.powOnCharge = true;
 							this.currentTimeCharge = 0;
 						}
 						else
 						{
-							bool flag6 = powManager.powType == PowManager.TYPE_NUCLEAR;
-							if (flag6)
+							if (powManager.powType == PowManager.TYPE_NUCLEAR)
 							{
 								this.requestNuclearButtonEnabled = true;
 								GameManager.currentNuclears++;
@@ -222,18 +212,15 @@ public class Ship : MonoBehaviour
 
 	public virtual void ReceivingImpact(Vector3 impactLocation)
 	{
-		bool flag = !this.isAlive;
-		if (!flag)
+		if (this.isAlive)
 		{
-			bool flag2 = ++this.numOfSmokes < this.maxNumOfSmokes;
-			if (flag2)
+			if (++this.numOfSmokes < this.maxNumOfSmokes)
 			{
 				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.effectSmoke, new Vector3(impactLocation.x, (float)(impactLocation.y + 1), impactLocation.z), base.transform.rotation);
 				gameObject.transform.parent = base.transform;
 			}
 			GameManager.currentLifes--;
-			bool flag3 = GameManager.currentLifes > 0;
-			if (flag3)
+			if (GameManager.currentLifes > 0)
 			{
 				UnityEngine.Object.Instantiate(this.effectDamage, new Vector3(impactLocation.x, impactLocation.y + 1.5f, impactLocation.z), base.transform.rotation);
 				EffectManager.PlaySound(SoundsLibrary.EXPLOSION_SHIP_DAMAGE);

@@ -24,8 +24,7 @@ public class ShockWave : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = base.transform.localScale.y < this.maxYScale;
-		if (flag)
+		if (base.transform.localScale.y < this.maxYScale)
 		{
 			Vector3 localScale = base.transform.localScale;
 			localScale.y = base.transform.localScale.y + this.scaleIncrease;
@@ -33,8 +32,7 @@ public class ShockWave : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = base.GetComponent<Renderer>().material.color.a > 0;
-			if (flag2)
+			if (base.GetComponent<Renderer>().material.color.a > 0)
 			{
 				Color color = base.GetComponent<Renderer>().material.color;
 				color.a = base.GetComponent<Renderer>().material.color.a - this.colorDecrease;

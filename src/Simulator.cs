@@ -210,22 +210,18 @@ public class Simulator : MonoBehaviour
 		this.isBossLevel = GameManager.currentLevel % 5 == 0;
 		this.isMiniBossLevel = GameManager.currentLevel % 25 == 0 && GameManager.currentLevel % 50 != 0;
 		this.bossLevel = CustomTools.GetFirstDecimalDigit(GameManager.currentLevel * 2 % (LEVELS_PER_ROUND * 2));
-		bool flag = this.isBossLevel && !this.isMiniBossLevel;
-		if (flag)
+		if (this.isBossLevel && !this.isMiniBossLevel)
 		{
-			bool flag2 = this.bossLevel == 0;
-			if (flag2)
+			if (this.bossLevel == 0)
 			{
-				bool flag3 = GameManager.currentLevel > 1;
-				if (flag3)
+				if (GameManager.currentLevel > 1)
 				{
 					this.bossLevel = 10;
 				}
 			}
 			Simulator.SUBMARINES_LEVEL_LIMIT = GameManager.currentLevel / 2 + 1;
 		}
-		bool flag4 = this.isBossLevel;
-		if (flag4)
+		if (this.isBossLevel)
 		{
 			MusicManager.Play(0);
 			Simulator.state = Simulator.STATE_OPENING;
@@ -243,8 +239,7 @@ public class Simulator : MonoBehaviour
 		this.rate = (float)4;
 		Simulator.desireScore = GameManager.currentScore;
 		this.fade.SetColorOn();
-		bool flag5 = this.isBossLevel && !this.isMiniBossLevel;
-		if (flag5)
+		if (this.isBossLevel && !this.isMiniBossLevel)
 		{
 			Simulator.SUBMARINES_ACTIVES++;
 			Simulator.SUBMARINES_GENERATED++;
@@ -271,8 +266,7 @@ public class Simulator : MonoBehaviour
 		{
 			if (!this.isBossLevel)
 			{
-				bool flag2 = !this.fade.IsFadeOffCompleted();
-				if (flag2)
+				if (!this.fade.IsFadeOffCompleted())
 				{
 					this.fade.FadeOff();
 				}
@@ -284,8 +278,7 @@ public class Simulator : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = !this.fade.IsFadeOffCompleted();
-				if (flag3)
+				if (!this.fade.IsFadeOffCompleted())
 				{
 					this.fade.FadeOff();
 				}
@@ -312,8 +305,7 @@ public class Simulator : MonoBehaviour
 			GraphicsInterface.showPerfect = false;
 			this.fade.gameObject.active = true;
 			this.fade.FadeOn();
-			bool flag6 = this.fade.IsFadeOnCompleted() && !this.nextLevelRequest;
-			if (flag6)
+			if (this.fade.IsFadeOnCompleted() && !this.nextLevelRequest)
 			{
 				this.Invoke("NextLevel", (float)1);
 				this.nextLevelRequest = true;
@@ -325,14 +317,12 @@ public class Simulator : MonoBehaviour
 		else if (Simulator.state == Simulator.STATE_BACK_TO_MENU)
 		{
 			this.fade.FadeOn();
-			bool flag9 = this.fade.IsFadeOnCompleted();
-			if (flag9)
+			if (this.fade.IsFadeOnCompleted())
 			{
 				GameManager.BackToMenu();
 			}
 		}
-		bool flag10 = this.auxScore < GameManager.currentScore;
-		if (flag10)
+		if (this.auxScore < GameManager.currentScore)
 		{
 			CustomPlayGameServices.SubmitScore(GameManager.currentScore);
 			this.auxScore = GameManager.currentScore;
@@ -341,24 +331,19 @@ public class Simulator : MonoBehaviour
 
 	public virtual void GenerateSubmarine()
 	{
-		bool flag = Simulator.SUBMARINES_ACTIVES < Simulator.SUBMARINES_AT_ONCE_LIMIT;
-		if (flag)
+		if (Simulator.SUBMARINES_ACTIVES < Simulator.SUBMARINES_AT_ONCE_LIMIT)
 		{
-			bool flag2 = Simulator.SUBMARINES_GENERATED < Simulator.SUBMARINES_LEVEL_LIMIT;
-			if (flag2)
+			if (Simulator.SUBMARINES_GENERATED < Simulator.SUBMARINES_LEVEL_LIMIT)
 			{
 				GameObject gameObject = null;
 				int num2 = UnityEngine.Random.Range(0, 4);
-				bool flag3 = this.isMiniBossLevel;
-				if (flag3)
+				if (this.isMiniBossLevel)
 				{
 					num2 = 4;
 				}
-				bool flag4 = num2 == 3;
-				if (flag4)
+				if (num2 == 3)
 				{
-					bool flag5 = UnityEngine.Random.Range(0, 10) < 6;
-					if (flag5)
+					if (UnityEngine.Random.Range(0, 10) < 6)
 					{
 						num2 = UnityEngine.Random.Range(0, 2);
 					}
@@ -476,18 +461,8 @@ public class Simulator : MonoBehaviour
 	public virtual float GetSubmarineX(GameObject objectRef)
 	{
 		int side = UnityEngine.Random.Range(Simulator.SIDE_LEFT, Simulator.SIDE_RIGHT + 1);
-		int num = (int)(objectRef.GetComponent<Renderer>().bounds.max.x - objectRef.GetComponent<Renderer>().bounds.min.x);
-		bool flag = side == Simulator.SIDE_LEFT;
-		float result;
-		if (flag)
-		{
-			result = this.sideLeft - num;
-		}
-		else
-		{
-			result = this.sideRight + num;
-		}
-		return result;
+		int width = (int)(objectRef.GetComponent<Renderer>().bounds.max.x - objectRef.GetComponent<Renderer>().bounds.min.x);
+		return side == Simulator.SIDE_LEFT ? this.sideLeft - width : this.sideRight + width;
 	}
 
 	public virtual float GetSubmarineY()
@@ -522,39 +497,32 @@ public class Simulator : MonoBehaviour
 
 	public virtual void CheckFinalLevel()
 	{
-		bool flag = Simulator.SUBMARINES_LEVEL_LIMIT == Simulator.SUBMARINES_DEFEATED;
-		if (flag)
+		if (Simulator.SUBMARINES_LEVEL_LIMIT == Simulator.SUBMARINES_DEFEATED)
 		{
-			bool flag2 = Simulator.state == Simulator.STATE_PLAYING && !this.showedPerfect;
-			if (flag2)
+			if (Simulator.state == Simulator.STATE_PLAYING && !this.showedPerfect)
 			{
 				GraphicsInterface.showPerfect = Simulator.IS_PERFECT;
 				this.showedPerfect = true;
 			}
-			bool flag3 = Simulator.IS_PERFECT && !this.scoreDuplication;
-			if (flag3)
+			if (Simulator.IS_PERFECT && !this.scoreDuplication)
 			{
 				this.scoreDuplication = true;
 				Simulator.desireScore *= 2;
 			}
-			bool flag4 = Simulator.desireScore == GameManager.currentScore;
-			if (flag4)
+			if (Simulator.desireScore == GameManager.currentScore)
 			{
-				bool flag5 = !this.playedLevelCompleted;
-				if (flag5)
+				if (!this.playedLevelCompleted)
 				{
 					MusicManager.PlayOnce(SoundsLibrary.LEVEL_COMPLETED);
 					this.playedLevelCompleted = true;
 				}
-				bool flag6 = !this.isBossLevel;
-				if (flag6)
+				if (!this.isBossLevel)
 				{
 					this.RequestFinishLevel();
 				}
 				else
 				{
-					bool flag7 = !this.requestFinishLevel;
-					if (flag7)
+					if (!this.requestFinishLevel)
 					{
 						this.RequestSaveProgress();
 					}
@@ -567,8 +535,7 @@ public class Simulator : MonoBehaviour
 	{
 		Simulator.SHIP_ALIVE = false;
 		GraphicsInterface.showGameOver = true;
-		bool flag = GameManager.currentScore > GameManager.rankedScore;
-		if (flag)
+		if (GameManager.currentScore > GameManager.rankedScore)
 		{
 			this.Invoke("Retry", (float)4);
 		}
@@ -601,50 +568,45 @@ public class Simulator : MonoBehaviour
 
 	public virtual void CheckAchievement()
 	{
-		bool flag = false;
+		bool unlocked = false;
 		if (Simulator.state == Simulator.STATE_NEXT_LEVEL)
 		{
-			bool flag3 = !Achievement.UNL_LIEUTENANT && GameManager.currentLevel == 50;
-			if (flag3)
+			if (!Achievement.UNL_LIEUTENANT && GameManager.currentLevel == 50)
 			{
 				PlayerPrefs.SetInt("UNL_LIEUTENANT", 1);
-				flag = true;
+				unlocked = true;
 				Achievement.UNL_LIEUTENANT = true;
 			}
 			else
 			{
-				bool flag4 = !Achievement.UNL_COMMANDER && GameManager.currentLevel == 100;
-				if (flag4)
+				if (!Achievement.UNL_COMMANDER && GameManager.currentLevel == 100)
 				{
 					PlayerPrefs.SetInt("UNL_COMMANDER", 1);
-					flag = true;
+					unlocked = true;
 					Achievement.UNL_COMMANDER = true;
 				}
 				else
 				{
-					bool flag5 = !Achievement.UNL_CAPTAIN && GameManager.currentLevel == 150;
-					if (flag5)
+					if (!Achievement.UNL_CAPTAIN && GameManager.currentLevel == 150)
 					{
 						PlayerPrefs.SetInt("UNL_CAPTAIN", 1);
-						flag = true;
+						unlocked = true;
 						Achievement.UNL_CAPTAIN = true;
 					}
 					else
 					{
-						bool flag6 = !Achievement.UNL_V_ALMIRANT && GameManager.currentLevel == 200;
-						if (flag6)
+						if (!Achievement.UNL_V_ALMIRANT && GameManager.currentLevel == 200)
 						{
 							PlayerPrefs.SetInt("UNL_V_ALMIRANT", 1);
-							flag = true;
+							unlocked = true;
 							Achievement.UNL_V_ALMIRANT = true;
 						}
 						else
 						{
-							bool flag7 = !Achievement.UNL_ALMIRANT && GameManager.currentLevel == 250;
-							if (flag7)
+							if (!Achievement.UNL_ALMIRANT && GameManager.currentLevel == 250)
 							{
 								PlayerPrefs.SetInt("UNL_ALMIRANT", 1);
-								flag = true;
+								unlocked = true;
 								Achievement.UNL_ALMIRANT = true;
 							}
 						}
@@ -657,47 +619,42 @@ public class Simulator : MonoBehaviour
 			bool flag9 = !Config.LITE_VERSION;
 			if (flag9)
 			{
-				bool flag10 = !Achievement.UNL_GLORIOUS && GameManager.currentLifes - this.initialLifesThisLevel >= 2;
-				if (flag10)
+				if (!Achievement.UNL_GLORIOUS && GameManager.currentLifes - this.initialLifesThisLevel >= 2)
 				{
 					PlayerPrefs.SetInt("UNL_GLORIOUS", 1);
-					flag = true;
+					unlocked = true;
 					Achievement.UNL_GLORIOUS = true;
 				}
 				else
 				{
-					bool flag11 = !Achievement.UNL_MR_ACCURACY_1 && Simulator.SCORE_BONUS >= 10;
-					if (flag11)
+					if (!Achievement.UNL_MR_ACCURACY_1 && Simulator.SCORE_BONUS >= 10)
 					{
 						PlayerPrefs.SetInt("UNL_MR_ACCURACY_1", 1);
-						flag = true;
+						unlocked = true;
 						Achievement.UNL_MR_ACCURACY_1 = true;
 					}
 					else
 					{
-						bool flag12 = !Achievement.UNL_MR_ACCURACY_2 && Simulator.SCORE_BONUS >= 20;
-						if (flag12)
+						if (!Achievement.UNL_MR_ACCURACY_2 && Simulator.SCORE_BONUS >= 20)
 						{
 							PlayerPrefs.SetInt("UNL_MR_ACCURACY_2", 1);
-							flag = true;
+							unlocked = true;
 							Achievement.UNL_MR_ACCURACY_2 = true;
 						}
 						else
 						{
-							bool flag13 = !Achievement.UNL_SHIELD && Simulator.NUCLEAR_DESTROYED >= 3;
-							if (flag13)
+							if (!Achievement.UNL_SHIELD && Simulator.NUCLEAR_DESTROYED >= 3)
 							{
 								PlayerPrefs.SetInt("UNL_SHIELD", 1);
-								flag = true;
+								unlocked = true;
 								Achievement.UNL_SHIELD = true;
 							}
 							else
 							{
-								bool flag14 = !Achievement.UNL_COUNTER && Simulator.COUNTER_EFFECTIVE >= 10;
-								if (flag14)
+								if (!Achievement.UNL_COUNTER && Simulator.COUNTER_EFFECTIVE >= 10)
 								{
 									PlayerPrefs.SetInt("UNL_COUNTER", 1);
-									flag = true;
+									unlocked = true;
 									Achievement.UNL_COUNTER = true;
 								}
 							}
@@ -706,8 +663,7 @@ public class Simulator : MonoBehaviour
 				}
 			}
 		}
-		bool flag15 = flag;
-		if (flag15)
+		if (unlocked)
 		{
 			EffectManager.PlaySound(SoundsLibrary.ACHIEVEMENT);
 		}
