@@ -6,7 +6,6 @@ public class GraphicsInterface : MonoBehaviour
 {
     public virtual void Start()
     {
-        float f0 = 0.04f;
         TextLibrary.Initialize();
         WindowManager.Initialize();
         GameManager.Initialize();
@@ -15,23 +14,22 @@ public class GraphicsInterface : MonoBehaviour
         showPerfect = false;
         bossTextures = Resources.LoadAll("Textures-boss", typeof(Texture2D));
         buttonBack.Initialize((Texture)(Texture2D)Resources.Load("skip", typeof(Texture2D)));
-        float f1 = Screen.width;
-        float f2 = f1 / 480;
-        textureHeight = ((Texture)GUIHeartTexture).height * 0.85f * f2;
-        textureWidth = ((Texture)GUIHeartTexture).width * 1.7f * f2;
+        float screenScale = Screen.width / 480f;
+        textureHeight = GUIHeartTexture.height * 0.85f * screenScale;
+        textureWidth = GUIHeartTexture.width * 1.7f * screenScale;
         initX = Screen.width / 19 + 4;
         initY = -20;
-        finalY = (int)f0;
+        finalY = (int)0.04f;
         margin = Screen.width / 40 + textureWidth;
         scoreWidth = 21 * Screen.width / 100;
         scoreInitX = Screen.width - margin;
         scoreFinalX = Screen.width - scoreWidth;
         rectScore = new Rect(scoreInitX, (float)0, scoreWidth, (float)90);
         rectBonus = new Rect(scoreInitX, (float)0, scoreWidth, (float)90);
-        int i2 = Screen.width / 4;
-        int i3 = i2 / 2;
-        int i4 = i2 / 20;
-        healthBar = new Rect((float)(2 * Screen.width / 3 - i3 - i3 / 3), i4 * 1.6f, (float)i2, (float)i4);
+        int healthBarWidth = Screen.width / 4;
+        int halfHealthBarWidth = healthBarWidth / 2;
+        int healthBarHeight = healthBarWidth / 20;
+        healthBar = new Rect(2 * Screen.width / 3 - halfHealthBarWidth - halfHealthBarWidth / 3, healthBarHeight * 1.6f, healthBarWidth, healthBarHeight);
         buttonBack.SetLocation(new Vector2(-2.3f * buttonBack.GetWidth(), Screen.height - buttonBack.GetHeight() / 2), new Vector2((float)2, Screen.height - buttonBack.GetHeight() - buttonBack.GetHeight() / 10));
     }
     public virtual void UpdateScore()
@@ -45,9 +43,8 @@ public class GraphicsInterface : MonoBehaviour
         }
         if (GameManager.currentScore < Simulator.desireScore && counter % 1 == 0)
         {
-            int i0 = 10;
             if (Simulator.desireScore - GameManager.currentScore <= 100)
-                GameManager.currentScore += i0;
+                GameManager.currentScore += 10;
             else
                 GameManager.currentScore += (Simulator.desireScore - GameManager.currentScore) / 2;
             if (GameManager.currentScore > Simulator.desireScore)
@@ -72,9 +69,7 @@ public class GraphicsInterface : MonoBehaviour
                 Simulator.state = Simulator.STATE_PAUSED;
                 Invoke("TimeScaleZero", 0.5f);
             }
-            int i0 = counter;
-            counter = i0 + 1;
-            if (i0 > 10000)
+            if (counter++ > 10000)
                 counter = 0;
             UpdateScore();
             UpdateInterfaceIcons();
@@ -215,11 +210,11 @@ public class GraphicsInterface : MonoBehaviour
             GUI.Label(rectScore, CustomTools.GetScoreDigit(GameManager.currentScore), style);
             if (simulator.isBossLevel)
             {
-                float f0 = healthBar.width * (1 - bossHealth);
-                float f1 = healthBar.width - f0;
-                Rect r0 = new Rect(healthBar.x, healthBar.y, f1, healthBar.height);
+                float lostWidth = healthBar.width * (1 - bossHealth);
+                float healthWidth = healthBar.width - lostWidth;
+                Rect healthLeft = new Rect(healthBar.x, healthBar.y, healthWidth, healthBar.height);
                 GUI.DrawTexture(healthBar, firebarBottom);
-                GUI.DrawTexture(r0, firebarScale);
+                GUI.DrawTexture(healthLeft, firebarScale);
             }
             if (Simulator.SCORE_BONUS > 1)
                 GUI.Label(rectBonus, "x" + Simulator.SCORE_BONUS, style);

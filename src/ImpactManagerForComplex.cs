@@ -90,18 +90,18 @@ public class ImpactManagerForComplex : MonoBehaviour
     {
       ++Simulator.SCORE_BONUS;
       this.ReceivingImpact();
-      Submarine username = (Submarine) collision.gameObject.GetComponent("Submarine");
+      Submarine submarine = (Submarine) collision.gameObject.GetComponent("Submarine");
       if (this.tag == "mine_nuclear")
       {
         EffectManager.PlaySound(SoundsLibrary.EXPLOSION_NUCLEAR);
-        username.ReceivingImpact((float) ((double) this.transform.position.x + 1.0));
-        username.ReceivingImpact(this.transform.position.x);
-        username.ReceivingImpact((float) ((double) this.transform.position.x - 1.0));
+        submarine.ReceivingImpact(this.transform.position.x + 1f);
+        submarine.ReceivingImpact(this.transform.position.x);
+        submarine.ReceivingImpact(this.transform.position.x - 1f);
       }
       else
       {
         EffectManager.PlaySound(SoundsLibrary.EXPLOSION_UNDERWATER);
-        username.ReceivingImpact(this.transform.position.x);
+        submarine.ReceivingImpact(this.transform.position.x);
       }
     }
     else if ((!(this.tag == "charge") || !(collision.gameObject.tag == "mine_nuclear")) && (!(this.tag == "charge") || !(collision.gameObject.tag == "missile_nuclear")))

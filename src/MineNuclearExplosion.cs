@@ -10,9 +10,9 @@ public class MineNuclearExplosion : MonoBehaviour
   {
     if (!(collision.gameObject.tag == "submarine"))
       return;
-    Submarine username = (Submarine) collision.gameObject.GetComponent("Submarine");
-    username.ReceivingImpact(collision.gameObject.transform.position.x);
-    username.ReceivingImpact(collision.gameObject.transform.position.x);
-    username.ReceivingImpact(collision.gameObject.transform.position.x);
+    Submarine submarine = (Submarine) collision.gameObject.GetComponent("Submarine");
+    submarine.ReceivingImpact(collision.gameObject.transform.position.x);
+    submarine.ReceivingImpact(collision.gameObject.transform.position.x);
+    submarine.ReceivingImpact(collision.gameObject.transform.position.x);
   }
 }

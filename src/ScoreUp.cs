@@ -8,9 +8,9 @@ public class ScoreUp : MonoBehaviour
     Vector3 position = this.transform.position;
     position.y = position.y - -0.9f * Time.deltaTime;
     this.transform.position = position;
-    float num2 = this.transform.GetComponent<Renderer>().material.color.a - 0.7f * Time.deltaTime;
+    float alpha = this.transform.GetComponent<Renderer>().material.color.a - 0.7f * Time.deltaTime;
     Color color = this.transform.GetComponent<Renderer>().material.color;
-    color.a = num2;
+    color.a = alpha;
     this.transform.GetComponent<Renderer>().material.color = color;
     if ((double) this.transform.GetComponent<Renderer>().material.color.a > 0.0)
       return;

@@ -185,7 +185,7 @@ public class Simulator : MonoBehaviour
 
 	private bool allowCheckAchievement;
 
-	private int auxScore;
+	private int submittedScore;
 
 	public virtual void Awake()
 	{
@@ -230,8 +230,7 @@ public class Simulator : MonoBehaviour
 		{
 			Simulator.state = Simulator.STATE_OPENING;
 		}
-		float num = (float)10;
-		this.sideLeft = -num;
+		this.sideLeft = -10f;
 		this.sideRight = -this.sideLeft;
 		this.way_0_Y = (float)3;
 		this.way_1_Y = 1.5f;
@@ -322,10 +321,10 @@ public class Simulator : MonoBehaviour
 				GameManager.BackToMenu();
 			}
 		}
-		if (this.auxScore < GameManager.currentScore)
+		if (this.submittedScore < GameManager.currentScore)
 		{
 			CustomPlayGameServices.SubmitScore(GameManager.currentScore);
-			this.auxScore = GameManager.currentScore;
+			this.submittedScore = GameManager.currentScore;
 		}
 	}
 
@@ -336,44 +335,43 @@ public class Simulator : MonoBehaviour
 			if (Simulator.SUBMARINES_GENERATED < Simulator.SUBMARINES_LEVEL_LIMIT)
 			{
 				GameObject gameObject = null;
-				int num2 = UnityEngine.Random.Range(0, 4);
+				int type = UnityEngine.Random.Range(0, 4);
 				if (this.isMiniBossLevel)
 				{
-					num2 = 4;
+					type = 4;
 				}
-				if (num2 == 3)
+				if (type == 3)
 				{
 					if (UnityEngine.Random.Range(0, 10) < 6)
 					{
-						num2 = UnityEngine.Random.Range(0, 2);
+						type = UnityEngine.Random.Range(0, 2);
 					}
 				}
-				int num3 = num2;
-				if (num3 == 0)
+				if (type == 0)
 				{
 					Simulator.SUBMARINES_ACTIVES++;
 					Simulator.SUBMARINES_GENERATED++;
 					gameObject = (GameObject)UnityEngine.Object.Instantiate(this.submarine_0, new Vector3(this.GetSubmarineX(this.submarine_0), this.GetSubmarineY(), (float)0), Quaternion.identity);
 				}
-				else if (num3 == 1)
+				else if (type == 1)
 				{
 					Simulator.SUBMARINES_ACTIVES++;
 					Simulator.SUBMARINES_GENERATED++;
 					gameObject = (GameObject)UnityEngine.Object.Instantiate(this.submarine_1, new Vector3(this.GetSubmarineX(this.submarine_1), this.GetSubmarineY(), (float)0), Quaternion.identity);
 				}
-				else if (num3 == 2)
+				else if (type == 2)
 				{
 					Simulator.SUBMARINES_ACTIVES++;
 					Simulator.SUBMARINES_GENERATED++;
 					gameObject = (GameObject)UnityEngine.Object.Instantiate(this.submarine_2, new Vector3(this.GetSubmarineX(this.submarine_2), this.GetSubmarineY(), (float)0), Quaternion.identity);
 				}
-				else if (num3 == 3)
+				else if (type == 3)
 				{
 					Simulator.SUBMARINES_ACTIVES++;
 					Simulator.SUBMARINES_GENERATED++;
 					gameObject = (GameObject)UnityEngine.Object.Instantiate(this.submarine_bonus, new Vector3(this.GetSubmarineX(this.submarine_bonus), this.GetSubmarineY(), (float)0), Quaternion.identity);
 				}
-				else if (num3 == 4)
+				else if (type == 4)
 				{
 					Simulator.SUBMARINES_ACTIVES++;
 					Simulator.SUBMARINES_GENERATED++;
