@@ -42,8 +42,8 @@ public class MainMenu : MonoBehaviour
 
   public MainMenu()
   {
-    this.initOptionsY = (float) (-Screen.height / 10);
-    this.finalOptionsY = (float) (Screen.height / 40);
+    this.initOptionsY = -Screen.height / 10;
+    this.finalOptionsY = Screen.height / 40;
   }
 
   public void Start()
@@ -56,7 +56,7 @@ public class MainMenu : MonoBehaviour
     this.onFadeOn = false;
     this.showLoading = false;
     this.showingCredits = false;
-    this.creditsWindowVisible = (float) (10.0 * (double) WindowManager.rectImageAndTextWindow.height / 100.0);
+    this.creditsWindowVisible = 10f * WindowManager.rectImageAndTextWindow.height / 100f;
     this.startText.text = TextLibrary.GetString(TextLibrary.TEXT_PLAY);
     this.continueText.text = TextLibrary.GetString(TextLibrary.TEXT_CONTINUE);
     this.scoresText.text = TextLibrary.GetString(TextLibrary.TEXT_SCORES);
@@ -73,8 +73,8 @@ public class MainMenu : MonoBehaviour
     this.levelInfo.Invisible();
     this.Invoke("OptionsEnabled", 2f);
     this.creditsCurrentY = 0;
-    this.fullGameBanner.Initialize((Texture) (Texture2D) Resources.Load("fullGameBanner", typeof (Texture2D)));
-    this.fullGameBanner.SetLocation(new Vector2((float) Screen.width / 2f - (float) WindowManager.rectFullGameBanner.width / 2f + (float) Screen.width, (float) Screen.height / 2f - (float) WindowManager.rectFullGameBanner.height / 2f), new Vector2((float) Screen.width / 2f - (float) WindowManager.rectFullGameBanner.width / 2f, (float) Screen.height / 2f - (float) WindowManager.rectFullGameBanner.height / 2f));
+    this.fullGameBanner.Initialize((Texture2D) Resources.Load("fullGameBanner", typeof (Texture2D)));
+    this.fullGameBanner.SetLocation(new Vector2(Screen.width / 2f - WindowManager.rectFullGameBanner.width / 2f + Screen.width, Screen.height / 2f - WindowManager.rectFullGameBanner.height / 2f), new Vector2(Screen.width / 2f - WindowManager.rectFullGameBanner.width / 2f, Screen.height / 2f - WindowManager.rectFullGameBanner.height / 2f));
     this.fullGameBanner.SetDimension(WindowManager.rectFullGameBanner.width, WindowManager.rectFullGameBanner.height);
     if (Config.LITE_VERSION)
     {
@@ -117,7 +117,7 @@ public class MainMenu : MonoBehaviour
       Application.Quit();
     if (!this.musicPlaying)
     {
-      MusicManager.Play(0);
+      MusicManager.Play(SoundsLibrary.MUSIC_MAIN_MENU);
       this.musicPlaying = true;
     }
     if (this.onFadeOff)
@@ -149,7 +149,7 @@ public class MainMenu : MonoBehaviour
     }
     else if (!this.onFadeOn && this.optionsEnabled)
     {
-      if ((double) this.currentOptionsY < (double) this.finalOptionsY)
+      if (this.currentOptionsY < this.finalOptionsY)
       {
         this.currentOptionsY = this.currentOptionsY - this.currentImpulse;
         this.currentImpulse = this.currentImpulse * this.friction;
@@ -207,11 +207,11 @@ public class MainMenu : MonoBehaviour
   {
     if (!this.showingCredits)
       return;
-    Vector3 vector3 = Input.mousePosition;
-    this.creditsModY = (int) ((double) this.mousePosition.y - (double) vector3.y);
+    Vector3 currentMousePosition = Input.mousePosition;
+    this.creditsModY = (int) (this.mousePosition.y - currentMousePosition.y);
     this.creditsCurrentY += this.creditsModY;
-    if ((double) this.creditsCurrentY < -(double) this.creditsLimit)
-      this.creditsCurrentY = (int) -(double) this.creditsLimit;
+    if (this.creditsCurrentY < -this.creditsLimit)
+      this.creditsCurrentY = (int) -this.creditsLimit;
     else if (this.creditsCurrentY > 0)
       this.creditsCurrentY = 0;
     this.mousePosition = Input.mousePosition;
@@ -221,12 +221,12 @@ public class MainMenu : MonoBehaviour
   {
     GUI.skin = this.skin;
     this.SetSkinFont(GUI.skin, FontsManager.FONT_SMALL);
-    Rect position = new Rect((float) ((double) WindowManager.rectImageAndTextWindow.x - (double) WindowManager.rectImageAndTextWindow.width / 10.0), (float) this.creditsCurrentY, (float) WindowManager.rectImageAndTextWindow.width, this.textHeight);
+    Rect position = new Rect(WindowManager.rectImageAndTextWindow.x - WindowManager.rectImageAndTextWindow.width / 10f, this.creditsCurrentY, WindowManager.rectImageAndTextWindow.width, this.textHeight);
     GUI.Label(position, TextLibrary.GetString(TextLibrary.TEXT_CREDITS));
     if (GUI.Button(WindowManager.rectButtonClose, WindowManager.closeTexture))
       this.showingCredits = false;
-    Rect rect = new Rect((float) ((double) WindowManager.rectImageAndTextWindow.x + (double) WindowManager.rectButtonClose.width / 20.0), (float) ((double) WindowManager.rectButtonClose.y + (double) WindowManager.rectButtonClose.height / 2.0), (float) ((double) WindowManager.rectImageAndTextWindow.width / 80.0), (float) ((double) WindowManager.rectImageAndTextWindow.height - (double) WindowManager.rectButtonClose.height));
-    GUI.VerticalScrollbar(rect, (float) -this.creditsCurrentY, 0.2f, 0.0f, this.creditsLimit);
+    Rect rect = new Rect(WindowManager.rectImageAndTextWindow.x + WindowManager.rectButtonClose.width / 20f, WindowManager.rectButtonClose.y + WindowManager.rectButtonClose.height / 2f, WindowManager.rectImageAndTextWindow.width / 80f, WindowManager.rectImageAndTextWindow.height - WindowManager.rectButtonClose.height);
+    GUI.VerticalScrollbar(rect, -this.creditsCurrentY, 0.2f, 0.0f, this.creditsLimit);
   }
 
   public void OnGUI()
@@ -240,18 +240,17 @@ public class MainMenu : MonoBehaviour
         {
           if (GameManager.allowContinue)
           {
-            int num4 = this.toolbarInt;
-            if (num4 == 0)
+            if (this.toolbarInt == 0)
             {
               this.ExitBanner();
               this.LaunchNewGame();
             }
-            else if (num4 == 1)
+            else if (this.toolbarInt == 1)
             {
               this.ExitBanner();
               this.LaunchSavedGame();
             }
-            else if (num4 == 2)
+            else if (this.toolbarInt == 2)
             {
               this.ExitBanner();
               this.LaunchMoreGames();
@@ -259,13 +258,12 @@ public class MainMenu : MonoBehaviour
           }
           else
           {
-            int num4 = this.toolbarInt;
-            if (num4 == 0)
+            if (this.toolbarInt == 0)
             {
               this.ExitBanner();
               this.LaunchNewGame();
             }
-            else if (num4 == 1)
+            else if (this.toolbarInt == 1)
               this.LaunchMoreGames();
           }
         }
@@ -275,9 +273,9 @@ public class MainMenu : MonoBehaviour
         GUI.skin = this.skin;
         GUIContent content = new GUIContent(TextLibrary.GetString(TextLibrary.TEXT_CREDITS));
         this.textHeight = GUI.skin.label.CalcHeight(content, (float) WindowManager.rectImageAndTextWindow.width);
-        this.creditsLimit = (double) this.textHeight <= (double) WindowManager.rectImageAndTextWindow.height ? this.creditsWindowVisible : this.textHeight - this.creditsWindowVisible;
+        this.creditsLimit = this.textHeight <= WindowManager.rectImageAndTextWindow.height ? this.creditsWindowVisible : this.textHeight - this.creditsWindowVisible;
         this.SetSkinFont(GUI.skin, FontsManager.FONT_SMALL);
-        GUI.Window(0, WindowManager.rectImageAndTextWindow, new GUI.WindowFunction(this.WindowCredits), string.Empty);
+        GUI.Window(0, WindowManager.rectImageAndTextWindow, this.WindowCredits, string.Empty);
       }
     }
   }
