@@ -104,7 +104,7 @@ public class ImpactManagerForComplex : MonoBehaviour
         submarine.ReceivingImpact(this.transform.position.x);
       }
     }
-    else if ((!(this.tag == "charge") || !(collision.gameObject.tag == "mine_nuclear")) && (!(this.tag == "charge") || !(collision.gameObject.tag == "missile_nuclear")))
+    else if (this.tag != "charge" || collision.gameObject.tag != "mine_nuclear" && collision.gameObject.tag != "missile_nuclear")
       return;
     if (Simulator.state != Simulator.STATE_PLAYING)
       return;
@@ -116,24 +116,24 @@ public class ImpactManagerForComplex : MonoBehaviour
       EffectManager.PlaySound(SoundsLibrary.EXPLOSION_NUCLEAR);
       this.ReceivingImpact();
       ((ImpactManagerForComplex) collision.gameObject.GetComponent("ImpactManagerForComplex")).ReceivingImpactBig();
-      Debug.Log((object) "Colisiono contra mina nuclear");
+      Debug.Log("Colisiono contra mina nuclear");
       UnityEngine.Object[] sceneObjectsOfType = UnityEngine.Object.FindSceneObjectsOfType(typeof (Submarine));
       for (int index = 0; index < sceneObjectsOfType.Length; ++index)
       {
-        Debug.Log((object) "HAGO EXPLOTAR SUBMARINO");
+        Debug.Log("HAGO EXPLOTAR SUBMARINO");
         object obj = sceneObjectsOfType[index];
         if (!(obj is Submarine))
           obj = RuntimeServices.Coerce(obj, typeof (Submarine));
         Submarine submarine = (Submarine) obj;
         EffectManager.PlaySound(SoundsLibrary.EXPLOSION_NUCLEAR);
-        submarine.ReceivingImpact((float) ((double) this.transform.position.x + 1.0));
+        submarine.ReceivingImpact(this.transform.position.x + 1f);
         submarine.ReceivingImpact(this.transform.position.x);
-        submarine.ReceivingImpact((float) ((double) this.transform.position.x - 1.0));
+        submarine.ReceivingImpact(this.transform.position.x - 1f);
       }
     }
     else
     {
-      if (!(collision.gameObject.tag == "missile_nuclear"))
+      if (collision.gameObject.tag != "missile_nuclear")
         return;
       ++Simulator.NUCLEAR_DESTROYED;
       ++Simulator.SCORE_BONUS;

@@ -19,7 +19,7 @@ public class InitAndFinalLocation : MonoBehaviour
     this.initLocation.y = CustomTools.GetScreenHeightPos(this.initLocation.y);
     this.finalLocation.x = CustomTools.GetScreenWidthPos(this.finalLocation.x);
     this.finalLocation.y = CustomTools.GetScreenHeightPos(this.finalLocation.y);
-    this.transform.position = (Vector3) this.initLocation;
+    this.transform.position = this.initLocation;
   }
 
   public void Update()
@@ -27,7 +27,7 @@ public class InitAndFinalLocation : MonoBehaviour
     if (this.initLocation != this.finalLocation)
     {
       this.initLocation = Math.Vector2Lerp(this.initLocation, this.finalLocation, this.offset);
-      this.transform.position = (Vector3) this.initLocation;
+      this.transform.position = this.initLocation;
       this.offset = this.offset + this.speedInOut;
     }
     else

@@ -17,9 +17,9 @@ public class Launcher : MonoBehaviour
   {
     if (!this.submarine.IsAlive() || !Simulator.SHIP_ALIVE || (Simulator.state != Simulator.STATE_PLAYING || Random.Range(0, 100) <= 50 + GameManager.currentLevel / 10))
       return;
-    GameObject gameObject = (GameObject) Object.Instantiate((Object) this.@object, this.transform.position, Quaternion.identity);
+    GameObject gameObject = Object.Instantiate(this.@object, this.transform.position, Quaternion.identity);
     gameObject.transform.Rotate(new Vector3(0.0f, 180f, 0.0f));
-    if (!(this.@object.transform.tag == "missile_nuclear"))
+    if (this.@object.transform.tag != "missile_nuclear")
       return;
     EffectManager.PlaySound(SoundsLibrary.GEN_NUCLEAR_MISSILE);
   }

@@ -14,9 +14,9 @@ public class MusicManager : MonoBehaviour
     for (int index = 0; index < this.auxAudioClips.Length; ++index)
     {
       MusicManager.audioClips[index] = this.auxAudioClips[index];
-      this.auxAudioClips[index] = (AudioClip) null;
+      this.auxAudioClips[index] = null;
     }
-    this.auxAudioClips = (AudioClip[]) null;
+    this.auxAudioClips = null;
     MusicManager.audioSource.loop = true;
     MusicManager.Volume(1f);
   }

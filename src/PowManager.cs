@@ -50,7 +50,7 @@ public class PowManager : MonoBehaviour
 
   public void OnTriggerEnter(Collider collision)
   {
-    if (!this.goingUp || !(((Object) collision.gameObject).name == "surface"))
+    if (!this.goingUp || collision.gameObject.name != "surface")
       return;
     Vector3 position = this.transform.position;
     position.y = collision.transform.position.y + 0.45f;

@@ -16,6 +16,6 @@ public class ScheduleDestroyObject : MonoBehaviour
 
   public void DestroyObject()
   {
-    Object.Destroy((Object) this.gameObject);
+    Object.Destroy(this.gameObject);
   }
 }

@@ -29,7 +29,7 @@ public class Submarine : MonoBehaviour
 	{
 		if(isBoss)
 		{
-			endured += GameManager.currentLevel/50;
+			endured += GameManager.currentLevel/Simulator.LEVELS_PER_ROUND;
 			currentEndured = endured;
 			GraphicsInterface.bossHealth = 1;
 		}
@@ -210,7 +210,7 @@ public class Submarine : MonoBehaviour
 				
 				if(isBonus)
 				{
-					GameObject powerUp = Instantiate(powObject, transform.position, transform.rotation) as GameObject;
+					GameObject powerUp = Instantiate(powObject, transform.position, transform.rotation);
 					Vector3 powerUpPosition = powerUp.transform.position;
 					powerUpPosition.z = 0;
 					powerUp.transform.position = powerUpPosition;
