@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using System.Collections; using System.Collections.Generic; using Boo.Lang; using Boo.Lang.Runtime; using UnityScript.Lang;
+using Boo.Lang.Runtime;
 [Serializable]
 public class GraphicsInterface : MonoBehaviour
 {
@@ -13,7 +13,7 @@ public class GraphicsInterface : MonoBehaviour
         showBonus = false;
         showPerfect = false;
         bossTextures = Resources.LoadAll("Textures-boss", typeof(Texture2D));
-        buttonBack.Initialize((Texture)(Texture2D)Resources.Load("skip", typeof(Texture2D)));
+        buttonBack.Initialize((Texture2D)Resources.Load("skip", typeof(Texture2D)));
         float screenScale = Screen.width / 480f;
         textureHeight = GUIHeartTexture.height * 0.85f * screenScale;
         textureWidth = GUIHeartTexture.width * 1.7f * screenScale;
@@ -24,13 +24,13 @@ public class GraphicsInterface : MonoBehaviour
         scoreWidth = 21 * Screen.width / 100;
         scoreInitX = Screen.width - margin;
         scoreFinalX = Screen.width - scoreWidth;
-        rectScore = new Rect(scoreInitX, (float)0, scoreWidth, (float)90);
-        rectBonus = new Rect(scoreInitX, (float)0, scoreWidth, (float)90);
+        rectScore = new Rect(scoreInitX, 0, scoreWidth, 90);
+        rectBonus = new Rect(scoreInitX, 0, scoreWidth, 90);
         int healthBarWidth = Screen.width / 4;
         int halfHealthBarWidth = healthBarWidth / 2;
         int healthBarHeight = healthBarWidth / 20;
         healthBar = new Rect(2 * Screen.width / 3 - halfHealthBarWidth - halfHealthBarWidth / 3, healthBarHeight * 1.6f, healthBarWidth, healthBarHeight);
-        buttonBack.SetLocation(new Vector2(-2.3f * buttonBack.GetWidth(), Screen.height - buttonBack.GetHeight() / 2), new Vector2((float)2, Screen.height - buttonBack.GetHeight() - buttonBack.GetHeight() / 10));
+        buttonBack.SetLocation(new Vector2(-2.3f * buttonBack.GetWidth(), Screen.height - buttonBack.GetHeight() / 2), new Vector2(2, Screen.height - buttonBack.GetHeight() - buttonBack.GetHeight() / 10));
     }
     public virtual void UpdateScore()
     {
@@ -53,7 +53,7 @@ public class GraphicsInterface : MonoBehaviour
     }
     public virtual void UpdateInterfaceIcons()
     {
-        initY = (int)Mathf.Lerp((float)initY, (float)finalY, 0.1f);
+        initY = (int)Mathf.Lerp(initY, finalY, 0.1f);
     }
     public virtual void Update()
     {
@@ -94,13 +94,13 @@ public class GraphicsInterface : MonoBehaviour
     }
     public virtual void SendChanges()
     {
-        numOfLifes = string.Empty + GetStringCustomized(GameManager.currentLifes);
-        numOfCounters = string.Empty + GetStringCustomized(GameManager.currentCounters);
-        numOfNuclears = string.Empty + GetStringCustomized(GameManager.currentNuclears);
+        numOfLifes = GetStringCustomized(GameManager.currentLifes);
+        numOfCounters = GetStringCustomized(GameManager.currentCounters);
+        numOfNuclears = GetStringCustomized(GameManager.currentNuclears);
     }
     public virtual string GetStringCustomized(int num)
     {
-        return num >= 10 ? string.Empty + num : "0" + num;
+        return num >= 10 ? num.ToString() : "0" + num;
     }
     public virtual void Post()
     {
@@ -204,9 +204,9 @@ public class GraphicsInterface : MonoBehaviour
         {
             SetFont(FontsManager.FONT_SMALL);
             SendChanges();
-            GUI.Label(new Rect((float)initX, (float)initY, textureWidth, textureHeight), new GUIContent(" " + numOfLifes, (Texture)GUIHeartTexture), style);
-            GUI.Label(new Rect(initX + margin, (float)initY, textureWidth, textureHeight), new GUIContent(" " + numOfCounters, (Texture)GUICounterTexture), style);
-            GUI.Label(new Rect(initX + 2 * margin, (float)initY, textureWidth, textureHeight), new GUIContent(" " + numOfNuclears, (Texture)GUINuclearTexture), style);
+            GUI.Label(new Rect(initX, initY, textureWidth, textureHeight), new GUIContent(" " + numOfLifes, GUIHeartTexture), style);
+            GUI.Label(new Rect(initX + margin, initY, textureWidth, textureHeight), new GUIContent(" " + numOfCounters, GUICounterTexture), style);
+            GUI.Label(new Rect(initX + 2 * margin, initY, textureWidth, textureHeight), new GUIContent(" " + numOfNuclears, GUINuclearTexture), style);
             GUI.Label(rectScore, CustomTools.GetScoreDigit(GameManager.currentScore), style);
             if (simulator.isBossLevel)
             {

@@ -17,7 +17,7 @@ public class ShockWave : MonoBehaviour
 	public virtual void Start()
 	{
 		this.thisTransform = base.transform;
-		this.maxYScale = (float)2;
+		this.maxYScale = 2;
 		this.colorDecrease = 0.01f;
 		this.scaleIncrease = 0.1f;
 	}
