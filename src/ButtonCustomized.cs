@@ -13,7 +13,7 @@ public class ButtonCustomized : MonoBehaviour
   public void Initialize(Texture buttonTexture)
   {
     this.texture = buttonTexture;
-    this.rect = new Rect(0.0f, 0.0f, (float) buttonTexture.width, (float) buttonTexture.height);
+    this.rect = new Rect(0, 0, buttonTexture.width, buttonTexture.height);
   }
 
   public void SetLocation(Vector2 init, Vector2 final)
@@ -54,7 +54,7 @@ public class ButtonCustomized : MonoBehaviour
   public bool CheckHitTexture()
   {
     Vector3 mouse = Input.mousePosition;
-    return Input.GetMouseButton(0) && this.rect.Contains(new Vector2(mouse.x, (float) Screen.height - mouse.y));
+    return Input.GetMouseButton(0) && this.rect.Contains(new Vector2(mouse.x, Screen.height - mouse.y));
   }
 
   public void Update()

@@ -14,11 +14,11 @@ public class CustomTools : MonoBehaviour
 
   public static float GetScreenWidthPos(float percentage)
   {
-    return (float) Screen.width * percentage / 100f;
+    return Screen.width * percentage / 100f;
   }
 
   public static float GetScreenHeightPos(float percentage)
   {
-    return (float) Screen.height * percentage / 100f;
+    return Screen.height * percentage / 100f;
   }
 }

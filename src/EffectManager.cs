@@ -11,7 +11,7 @@ public class EffectManager : MonoBehaviour
     this.gameObject.AddComponent(typeof (AudioSource));
     EffectManager.audioSource = (AudioSource) this.GetComponent(typeof (AudioSource));
     EffectManager.audioClips = this.auxAudioClips;
-    this.auxAudioClips = (AudioClip[]) null;
+    this.auxAudioClips = null;
   }
 
   public static void PlaySound(int soundId)

@@ -21,6 +21,6 @@ public class FontsManager : MonoBehaviour
 	public void Awake()
 	{
 		FontsManager.fonts = this.auxFonts;
-		this.auxFonts = (Font[]) null;
+		this.auxFonts = null;
 	}
 }

@@ -30,6 +30,6 @@ public class GUITextControl : MonoBehaviour
   {
     if (!this.visible)
       return;
-    GUI.Label(new Rect(this.transform.position.x, this.transform.position.y, (float) Screen.width, (float) (Screen.height / 10)), this.text);
+    GUI.Label(new Rect(this.transform.position.x, this.transform.position.y, Screen.width, Screen.height / 10), this.text);
   }
 }

@@ -25,20 +25,20 @@ public class GUITextureControl : MonoBehaviour
 
   public bool IsFadeOffCompleted()
   {
-    return (double) this.alpha <= 0.0;
+    return this.alpha <= 0;
   }
 
   public bool IsFadeOnCompleted()
   {
-    return (double) this.alpha >= 1.0;
+    return this.alpha >= 1;
   }
 
   public void OnGUI()
   {
-    if ((double) this.alpha <= 0.0)
+    if (this.alpha <= 0)
       return;
     GUI.color = new Color(1f, 1f, 1f, this.alpha);
-    GUI.DrawTexture(new Rect(0.0f, 0.0f, (float) Screen.width, (float) Screen.height), this.texture);
+    GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.texture);
     GUI.color = Color.white;
   }
 }
