@@ -104,7 +104,7 @@ public class ImpactManagerForComplex : MonoBehaviour
         submarine.ReceivingImpact(this.transform.position.x);
       }
     }
-    else if (this.tag != "charge" || collision.gameObject.tag != "mine_nuclear" && collision.gameObject.tag != "missile_nuclear")
+    else if (this.tag != "charge" || (collision.gameObject.tag != "mine_nuclear" && collision.gameObject.tag != "missile_nuclear"))
       return;
     if (Simulator.state != Simulator.STATE_PLAYING)
       return;
